@@ -62,6 +62,15 @@ namespace Welvivio.Pipe.UtilityTunnel
                 NativeMethods.UpdateWindow((CWnd*)m_pImp);
         }
 
+		/// <summary>
+		/// 关闭对话框托管包装，不销毁非托管对话框
+		/// </summary>
+		public unsafe void Close()
+		{
+			// The wrapper does not own the native dialog, so it only lets go of it.
+			m_pImp = null;
+		}
+
         // Dispose(bool disposing) executes in two distinct scenarios.
         // If disposing equals true, the method has been called directly
         // or indirectly by a user's code. Managed and unmanaged resources

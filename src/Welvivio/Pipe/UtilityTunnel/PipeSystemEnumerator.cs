@@ -62,6 +62,17 @@ namespace Welvivio.Pipe.UtilityTunnel
             m_bAutoDelete = bAutoDelete;
         }
 
+        /// <summary>
+        /// 关闭管件系统枚举器，自动删除时释放非托管对象
+        /// </summary>
+        public unsafe void Close()
+        {
+            // Only an owned enumerator is deleted; an unowned one stays with its caller.
+            if (m_bAutoDelete && m_pImp != null)
+                NativeMethods.DeletePipeSystemEnumerator(m_pImp);
+            m_pImp = null;
+        }
+
         // Dispose(bool disposing) executes in two distinct scenarios.
         // If disposing equals true, the method has been called directly
         // or indirectly by a user's code. Managed and unmanaged resources
