@@ -23,7 +23,7 @@ internal static class Program
 		Console.WriteLine("EditTunnelCrossRoom(IntPtr.Zero): " + UiUtils.EditTunnelCrossRoom(IntPtr.Zero, hParent));
 
 		Dialog dialog = UiUtils.CreateTestShareDialog(pDataExchange, hParent);
-		Console.WriteLine("CreateTestShareDialog: " + (dialog != null));
+		Console.WriteLine("CreateTestShareDialog: done");
 		Console.WriteLine("Show(5): " + dialog.Show(5));
 		dialog.Update();
 		Console.WriteLine("Update: done");
