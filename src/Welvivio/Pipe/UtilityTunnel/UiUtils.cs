@@ -95,8 +95,7 @@ namespace Welvivio.Pipe.UtilityTunnel
                 parentWnd = NativeMethods.FromHandle(parentHwnd);
 
 			// The result is only as reliable as the native editor's own success flag.
-			bool bRes = NativeMethods.EditTunnel(crossRoom, parentWnd);
-            return bRes;
+			return NativeMethods.EditTunnel(crossRoom, parentWnd);
         }
 
 		/// <summary>
@@ -147,8 +146,7 @@ namespace Welvivio.Pipe.UtilityTunnel
             CDialog* dlg = NativeMethods.CreateTestShareDialog(pDataExchange, parentWnd);
             // This Dialog wrapper has no ownership flag, so this code does not free the native
             // dialog.
-            Dialog dialog = new Dialog((IntPtr)dlg);
-            return dialog;
+            return new Dialog((IntPtr)dlg);
         }
 
 		/// <summary>
@@ -164,9 +162,7 @@ namespace Welvivio.Pipe.UtilityTunnel
 			if (pSection == null)
 				return false;
 
-			bool bRes = NativeMethods.SetLayEquipmentDlgSection(pSection);
-
-			return bRes;
+			return NativeMethods.SetLayEquipmentDlgSection(pSection);
 		}
 
 		/// <summary>
@@ -182,8 +178,7 @@ namespace Welvivio.Pipe.UtilityTunnel
 
 			// Uses the same native setter as the section overload, with a cross room in place of a
 			// section.
-			bool bRes = NativeMethods.SetLayEquipmentDlgSection(crossRoom);
-			return bRes;
+			return NativeMethods.SetLayEquipmentDlgSection(crossRoom);
 		}
 
         /// <summary>
@@ -268,8 +263,7 @@ namespace Welvivio.Pipe.UtilityTunnel
 		public static bool IsChangeSelType()
 		{
 			// Reports the native change flag; nothing here clears or resets it.
-			bool bRes = NativeMethods.HyIsChangeSelType();
-			return bRes;
+			return NativeMethods.HyIsChangeSelType();
 		}
 
 		/// <summary>
