@@ -194,8 +194,8 @@ namespace Welvivio.Pipe.UtilityTunnel
 		/// 调取电力电气器材配置界面文件
 		/// </summary>
 		/// <param name="bIsCadPlateform">是否Cad平台</param>
-		/// <param name="hWnd">父窗口句柄</param>
-		/// <param name="parentHandle">显示窗口句柄</param>
+		/// <param name="hWnd">显示窗口句柄</param>
+		/// <param name="parentHandle">父窗口句柄</param>
 		/// <returns>调取电力电气器材配置界面文件是否成功</returns>
 		public static unsafe bool SetLayEquipmentsPipelineDlg(bool bIsCadPlateform, System.IntPtr hWnd, System.IntPtr parentHandle)
 		{
